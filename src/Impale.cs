@@ -119,10 +119,9 @@ public class Impale : Attack
                         bux.transform.position = ii.transform.position;
                         bux.transform.forward = arc;
                         
-                        // Its right side is at least 1, while the dot product of unit vectors is
-                        // at most 1, so an aim spread of zero or more reaches only the else
-                        // branch.
-                        if (Vector3.Dot(arcc, fwdFacing) > 1 + currentWeapon.getAimSpread() / 2)
+                        // Halfway between the aim spread and 1: a nearly dead-centre thrust kills,
+                        // the rest of the aim cone cripples twice.
+                        if (Vector3.Dot(arcc, fwdFacing) > (1 + currentWeapon.getAimSpread()) / 2)
                         {
                             noiseMaker.Noise(gameObject.transform,5000f); 
                             didItDamageSomething = true;                           
