@@ -169,7 +169,7 @@ public static class Builders
 		g.AddComponent<Moot>();
 		g.AddComponent<MakeNoise>();
 		Rigidbody body = g.AddComponent<Rigidbody>();
-		body.mass = 2f;
+		body.mass = 8f;
 		body.drag = 10f;
 		g.AddComponent<Animation>();
 		g.AddComponent<AudioSource>();
@@ -280,7 +280,7 @@ public static class Builders
 	// The ground model of a weapon: the player's weapon script of that name is what it gives.
 	public static GameObject WeaponPickup(Type weapon, Vector3 position)
 	{
-		GameObject g = Pickup(weapon.Name + "Pickup", position);
+		GameObject g = Pickup(WeaponModels[Array.IndexOf(WeaponScripts, weapon)] + "_pickup", position);
 		g.AddComponent<WeaponPickup>().enterPickupType = weapon.Name;
 		return g;
 	}

@@ -21,7 +21,7 @@ public static class Scenes
 		Engine.RegisterResource("Medpack_tutorial", () => Builders.MedpackPickup(Vector3.zero));
 		Engine.RegisterResource("TutorialTrigger_sphere", () => Builders.TutorialZone(Vector3.zero, new Vector3(3, 2, 3), 0, 3f).gameObject);
 		Engine.RegisterResource("TutorialTrigger_box", () => Builders.TutorialZone(Vector3.zero, new Vector3(2, 2, 2), 0, 3f).gameObject);
-		Engine.RegisterResource("TorontoSubwayBold", () => new Font { name = "TorontoSubwayBold" });
+		Engine.RegisterResource("TorontoSubwayBold", () => new Font());
 	}
 
 	static void Title()

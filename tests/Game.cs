@@ -29,6 +29,24 @@ static class Game
 		Engine.LoadLevel(level);
 	}
 
+	// The player rig with the camera over it and the HUD, as the level has them.
+	public static GameObject Player()
+	{
+		GameObject player = Builders.Player(Vector3.zero);
+		Builders.GameCamera(Vector3.zero);
+		Builders.Hud();
+		return player;
+	}
+
+	// A zombie whose own mind is off, to stand still as a target.
+	public static GameObject Dummy(Vector3 position)
+	{
+		GameObject zombie = Builders.Zombie(position, Zombie.ACTION.idle);
+		zombie.GetComponent<Zombie>().enabled = false;
+		zombie.GetComponent<ZombieAttack>().enabled = false;
+		return zombie;
+	}
+
 	// Runs frames and returns what the engine printed meanwhile; no script may throw.
 	public static string Frames(int n)
 	{

@@ -36,7 +36,12 @@ namespace UnityEngine
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
 		// Builds a prefab (or a font or texture) out of the scene, for Resources.Load to find.
-		public static void RegisterResource(string path, Func<Object> build) { Resources.loaded[path] = BuildPrefab(build); }
+		public static void RegisterResource(string path, Func<Object> build)
+		{
+			Object made = BuildPrefab(build);
+			made.name = path;
+			Resources.loaded[path] = made;
+		}
 
 		internal static T BuildPrefab<T>(Func<T> build)
 		{
