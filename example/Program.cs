@@ -31,7 +31,8 @@ public static class Program
 		{
 			case "down":
 			case "up":
-				if (words.Length != 2 || !Enum.TryParse(words[1], out key)) return false;
+				if (words.Length != 2 || !Enum.GetNames(typeof(KeyCode)).Contains(words[1])) return false;
+				key = Enum.Parse<KeyCode>(words[1]);
 				Input.SetKey(key, words[0] == "down");
 				return true;
 			case "mouse":
