@@ -51,7 +51,7 @@ namespace UnityEngine
 			finally { prefabMode = was; }
 		}
 
-		public static IEnumerable<GameObject> ActiveObjects() { return objects.Where(g => g.activeInHierarchy).ToList(); }
+		public static List<GameObject> ActiveObjects() { return objects.Where(g => g.activeInHierarchy).ToList(); }
 
 		// Every scene object goes, the scene's builder runs, then the new scripts wake in the order
 		// they were made.
@@ -82,15 +82,15 @@ namespace UnityEngine
 					m.startCalled = true;
 					Call(m, "Start");
 				}
-			foreach (MonoBehaviour m in scripts.ToList()) if (Running(m)) Call(m, "FixedUpdate");
+			Broadcast("FixedUpdate");
 			PhysicsStep();
 			MouseOver();
-			foreach (MonoBehaviour m in scripts.ToList()) if (Running(m)) Call(m, "Update");
+			Broadcast("Update");
 			RunCoroutines();
 			GUI.NewFrame();
-			foreach (MonoBehaviour m in scripts.ToList()) if (Running(m)) Call(m, "OnGUI");
+			Broadcast("OnGUI");
 			drawn = GUI.drawing;
-			foreach (Object o in toDestroy.ToList()) DestroyNow(o);
+			foreach (Object o in toDestroy) DestroyNow(o);
 			toDestroy.Clear();
 			Input.EndFrame();
 			if (pendingLevel != null)
@@ -99,6 +99,12 @@ namespace UnityEngine
 				pendingLevel = null;
 				LoadLevel(level);
 			}
+		}
+
+		// Reaches the enabled, started scripts on active objects, in the order they were made.
+		static void Broadcast(string message)
+		{
+			foreach (MonoBehaviour m in scripts.ToList()) if (Running(m)) Call(m, message);
 		}
 
 		static bool Live(MonoBehaviour m) { return !m.destroyed && m.awoken && m.go.activeInHierarchy; }
@@ -306,7 +312,7 @@ namespace UnityEngine
 		// collider tells the scripts of both objects: Enter the first step, Stay later, Exit when apart.
 		static void PhysicsStep()
 		{
-			List<GameObject> active = ActiveObjects().ToList();
+			List<GameObject> active = ActiveObjects();
 			foreach (GameObject g in active)
 				foreach (Rigidbody body in g.components.OfType<Rigidbody>().ToList()) body.Step(Time.deltaTime);
 			List<Collider> colliders = active.SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
