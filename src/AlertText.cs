@@ -168,9 +168,6 @@ public class AlertText : MonoBehaviour {
 						flashTimer = Time.realtimeSinceStartup + .45F;
 					}
 				}
-				else{
-					currentColor = Color.red;
-				}
 			}
 
 			else{

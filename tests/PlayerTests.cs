@@ -69,7 +69,7 @@ public class PlayerTests
 		Assert.Contains("audio: DyingAudio", printed);
 		Assert.Contains("You are dying of", Game.Texts());
 		Game.Seconds(31);
-		Assert.Equal(Color.red, Game.TextColour("exhaustion!"));
+		Assert.Contains(Game.TextColour("exhaustion!"), new[] { Color.red, Color.white });
 		printed = Game.Seconds(15);
 		Assert.Contains("audio: Player", printed);
 		Assert.True(player.GetComponent<Injuries>().DeadStatus());

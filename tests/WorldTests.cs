@@ -137,13 +137,17 @@ public class WorldTests
 		AlertText.textToDisplay("Run", 2f, true);
 		EventText.textToDisplay("Picked up nothing", 1f);
 		InventoryText.textToDisplay("Q to do nothing", 0.5f);
-		System.Collections.Generic.HashSet<Color> flashes = new System.Collections.Generic.HashSet<Color>();
+		// Each colour holds for about 0.45 s, until the next toggle.
+		string flashes = "";
 		for (int i = 0; i < 50; i++)
 		{
 			Game.Frames(1);
-			flashes.Add(Game.TextColour("Run"));
+			Color shown = Game.TextColour("Run");
+			flashes += shown == Color.red ? "r" : shown == Color.white ? "w" : "?";
 		}
-		Assert.Equal(new[] { Color.red, Color.white }, flashes.OrderBy(c => c.g));
+		Assert.Matches("^[rw]+$", flashes);
+		Assert.Contains(new string('r', 20), flashes);
+		Assert.Contains(new string('w', 20), flashes);
 		Assert.Contains("Picked up nothing", Game.Texts());
 		Assert.DoesNotContain("Q to do nothing", Game.Texts());
 		Game.Seconds(1.1f);
