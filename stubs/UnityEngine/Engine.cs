@@ -38,17 +38,12 @@ namespace UnityEngine
 		// Builds a prefab (or a font or texture) out of the scene, for Resources.Load to find.
 		public static void RegisterResource(string path, Func<Object> build)
 		{
-			Object made = BuildPrefab(build);
+			Object made;
+			prefabMode = true;
+			try { made = build(); }
+			finally { prefabMode = false; }
 			made.name = path;
 			Resources.loaded[path] = made;
-		}
-
-		internal static T BuildPrefab<T>(Func<T> build)
-		{
-			bool was = prefabMode;
-			prefabMode = true;
-			try { return build(); }
-			finally { prefabMode = was; }
 		}
 
 		public static List<GameObject> ActiveObjects() { return objects.Where(g => g.activeInHierarchy).ToList(); }
@@ -182,64 +177,30 @@ namespace UnityEngine
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject source = original as GameObject;
 			if (source == null) throw new ArgumentException("Only game objects can be instantiated here.");
-			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			building++;
 			GameObject copy;
 			try
 			{
-				copy = CloneTree(source, null, map);
-				foreach (KeyValuePair<Object, Object> pair in map)
-					if (pair.Value is MonoBehaviour)
-						foreach (FieldInfo f in SerializedFields(pair.Value.GetType()))
-							f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
-				copy.name = source.name + "(Clone)";
-				if (position.HasValue) copy.transform.position = position.Value;
-				if (rotation.HasValue) copy.transform.rotation = rotation.Value;
+				copy = new GameObject(source.name + "(Clone)");
+				copy.tag = source.tag;
+				copy.layer = source.layer;
+				copy.SetActive(source.activeSelf);
+				copy.transform.position = position ?? source.transform.position;
+				copy.transform.rotation = rotation ?? source.transform.rotation;
+				// The prefabs have no children, and their scripts' fields hold plain values.
+				foreach (Component c in source.components)
+				{
+					if (c is Transform) continue;
+					Component made = c.CloneFor(copy);
+					copy.components.Add(made);
+					MonoBehaviour m = made as MonoBehaviour;
+					if (m == null) continue;
+					foreach (FieldInfo f in SerializedFields(m.GetType())) f.SetValue(m, f.GetValue(c));
+					Register(m);
+				}
 			}
 			finally { building--; }
 			AwakePending();
-			return copy;
-		}
-
-		static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
-		{
-			GameObject g = new GameObject(source.name);
-			g.tag = source.tag;
-			g.layer = source.layer;
-			g.SetActive(source.activeSelf);
-			map[source] = g;
-			map[source.transform] = g.transform;
-			g.transform.parent = parent;
-			g.transform.localPosition = source.transform.localPosition;
-			g.transform.localRotation = source.transform.localRotation;
-			foreach (Component c in source.components)
-			{
-				if (c is Transform) continue;
-				Component copy = c.CloneFor(g);
-				g.components.Add(copy);
-				map[c] = copy;
-				if (copy is MonoBehaviour) Register((MonoBehaviour)copy);
-			}
-			foreach (Transform child in source.transform.children.ToList())
-				CloneTree(child.gameObject, g.transform, map);
-			return g;
-		}
-
-		// References inside the copied object point at their copies; lists are copied.
-		static object Remap(object value, Dictionary<Object, Object> map)
-		{
-			Object o = value as Object;
-			Object mapped;
-			if (!ReferenceEquals(o, null)) return map.TryGetValue(o, out mapped) ? mapped : o;
-			IList list = value as IList;
-			if (list == null) return value;
-			IList copy = value is Array ? (IList)Array.CreateInstance(value.GetType().GetElementType(), list.Count)
-				: (IList)Activator.CreateInstance(value.GetType());
-			for (int i = 0; i < list.Count; i++)
-			{
-				if (copy is Array) copy[i] = Remap(list[i], map);
-				else copy.Add(Remap(list[i], map));
-			}
 			return copy;
 		}
 

@@ -77,17 +77,11 @@ namespace UnityEngine
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 
-		// What the host registered under the path, else a blank placeholder of the type asked.
+		// What the host registered under the path, if it is of the type asked; null otherwise.
 		public static Object Load(string path, Type type)
 		{
 			Object found;
-			if (loaded.TryGetValue(path, out found) && type.IsInstanceOfType(found)) return found;
-			if (type == typeof(Font)) found = new Font();
-			else if (type == typeof(Texture2D) || type == typeof(Texture)) found = new Texture2D(1, 1);
-			else found = Engine.BuildPrefab(() => new GameObject(path));
-			found.name = path;
-			if (!loaded.ContainsKey(path)) loaded[path] = found;
-			return found;
+			return loaded.TryGetValue(path, out found) && type.IsInstanceOfType(found) ? found : null;
 		}
 	}
 }

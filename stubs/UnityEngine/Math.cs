@@ -34,7 +34,6 @@ namespace UnityEngine
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
@@ -101,7 +100,6 @@ namespace UnityEngine
 		{
 			return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
 		}
-		public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
 
 		public Vector3 eulerAngles
 		{
@@ -313,7 +311,8 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		// Seeded, so that a run repeats.
+		// Seeded, so that its own draws come in the same order each run; the scripts also draw from
+		// System.Random, so a run as a whole does not repeat.
 		static readonly System.Random source = new System.Random(1);
 		public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }
 		public static int Range(int min, int max) { return max > min ? source.Next(min, max) : min; }

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: renderers, materials, lights, the camera, sound and animation.
 // Nothing is drawn or heard: each part keeps its state, and a sound that plays is printed.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -49,11 +48,10 @@ namespace UnityEngine
 		Vector3[] points = new Vector3[2];
 		public bool useWorldSpace = true;
 		public Color startColor { get; private set; } = Color.white;
-		public Color endColor { get; private set; } = Color.white;
 
 		public void SetPosition(int index, Vector3 position) { points[index] = position; }
 		public Vector3 GetPosition(int index) { return points[index]; }
-		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
+		public void SetColors(Color start, Color end) { startColor = start; }
 
 		internal override Component CloneFor(GameObject target)
 		{
@@ -97,37 +95,23 @@ namespace UnityEngine
 		public void Stop() { isPlaying = false; }
 	}
 
-	// Clips have no length here: the clip last played stays playing until Stop, and a queued clip
-	// follows it only when nothing plays.
+	// Clips have no length here: the clip last played stays playing until Stop, so a queued clip
+	// plays only when nothing plays.
 	public class Animation : Behaviour
 	{
 		string current;
-		List<string> queued = new List<string>();
 
 		public bool Play(string clip)
 		{
 			current = clip;
-			queued.Clear();
 			return true;
 		}
 		public void PlayQueued(string clip)
 		{
 			if (current == null) current = clip;
-			else if (current != clip && !queued.Contains(clip)) queued.Add(clip);
 		}
-		public void Stop()
-		{
-			current = null;
-			queued.Clear();
-		}
+		public void Stop() { current = null; }
 		public bool IsPlaying(string clip) { return current == clip; }
-
-		internal override Component CloneFor(GameObject target)
-		{
-			Animation a = (Animation)base.CloneFor(target);
-			a.queued = new List<string>(queued);
-			return a;
-		}
 	}
 
 	public class AudioSource : Behaviour
