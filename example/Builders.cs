@@ -205,7 +205,7 @@ public static class Builders
 		g.AddComponent<Moot>();
 		g.AddComponent<MakeNoise>();
 		Rigidbody body = g.AddComponent<Rigidbody>();
-		body.mass = 70f;
+		body.mass = 500f;
 		body.drag = 10f;
 		Paint(g);
 		Box(g, new Vector3(1, 2, 1));
@@ -294,7 +294,8 @@ public static class Builders
 	public static GameObject Radio(Vector3 position)
 	{
 		GameObject g = Make("Radio", position);
-		g.AddComponent<AudioSource>().loop = true;
+		AudioSource music = g.AddComponent<AudioSource>();
+		music.loop = music.playOnAwake = true;
 		g.AddComponent<Radio>();
 		Paint(g);
 		return g;

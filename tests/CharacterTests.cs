@@ -110,7 +110,7 @@ public class CharacterTests
 			human.transform.rotation = Quaternion.Euler(0, 180, 0);
 			zombie = Game.Dummy(new Vector3(30, 0, 0));
 		});
-		Game.Seconds(3);
+		Game.Seconds(5);
 		Assert.Equal(Human.ACTION.fleeing, human.GetComponent<Human>().state);
 		Assert.True(human.transform.position.z > 6);
 

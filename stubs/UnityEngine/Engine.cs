@@ -15,7 +15,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-		static readonly List<MonoBehaviour> pendingAwake = new List<MonoBehaviour>();
+		static readonly List<Component> pendingAwake = new List<Component>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<Object> toDestroy = new List<Object>();
 		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
@@ -115,17 +115,17 @@ namespace UnityEngine
 		internal static void ComponentAdded(Component c)
 		{
 			MonoBehaviour m = c as MonoBehaviour;
-			if (m == null) return;
-			SerializerDefaults(m);
-			Register(m);
+			if (m != null) SerializerDefaults(m);
+			Register(c);
 			AwakePending();
 		}
 
-		static void Register(MonoBehaviour m)
+		// Scripts and sound sources wait for their object to wake.
+		static void Register(Component c)
 		{
-			if (!m.go.inScene) return;
-			scripts.Add(m);
-			pendingAwake.Add(m);
+			if (!c.go.inScene || !(c is MonoBehaviour || c is AudioSource)) return;
+			if (c is MonoBehaviour) scripts.Add((MonoBehaviour)c);
+			pendingAwake.Add(c);
 		}
 
 		// As Unity's serializer does: null public strings become "" and null public lists empty.
@@ -156,17 +156,25 @@ namespace UnityEngine
 		}
 
 		// Awake reaches each waiting script once its object is active, in the order the scripts were
-		// made; while a scene or a copy is being built, they wait for the whole of it.
+		// made, and a sound source set to play on awake plays then; while a scene or a copy is being
+		// built, they wait for the whole of it.
 		internal static void AwakePending()
 		{
 			if (building > 0) return;
 			while (true)
 			{
-				int i = pendingAwake.FindIndex(m => m.destroyed || m.go.activeInHierarchy);
+				int i = pendingAwake.FindIndex(c => c.destroyed || c.go.activeInHierarchy);
 				if (i < 0) return;
-				MonoBehaviour m = pendingAwake[i];
+				Component c = pendingAwake[i];
 				pendingAwake.RemoveAt(i);
-				if (m.destroyed) continue;
+				if (c.destroyed) continue;
+				MonoBehaviour m = c as MonoBehaviour;
+				if (m == null)
+				{
+					AudioSource source = (AudioSource)c;
+					if (source.playOnAwake) source.Play();
+					continue;
+				}
 				m.awoken = true;
 				Call(m, "Awake");
 			}
@@ -194,9 +202,9 @@ namespace UnityEngine
 					Component made = c.CloneFor(copy);
 					copy.components.Add(made);
 					MonoBehaviour m = made as MonoBehaviour;
-					if (m == null) continue;
-					foreach (FieldInfo f in SerializedFields(m.GetType())) f.SetValue(m, f.GetValue(c));
-					Register(m);
+					if (m != null)
+						foreach (FieldInfo f in SerializedFields(m.GetType())) f.SetValue(m, f.GetValue(c));
+					Register(made);
 				}
 			}
 			finally { building--; }

@@ -118,6 +118,8 @@ namespace UnityEngine
 	{
 		public bool mute;
 		public bool loop;
+		// Plays when its object wakes.
+		public bool playOnAwake;
 		public float pitch = 1f;
 		public bool isPlaying { get; private set; }
 
