@@ -4,7 +4,7 @@ using Xunit;
 public class PlayerTests
 {
 	// Job 2: WASD walks toward the pointer's side, the player faces the pointer, the camera follows,
-	// sprinting costs energy, sneaking is slow and quiet, and footsteps reach a zombie.
+	// sprinting costs energy, sneaking is slow, and footsteps reach a zombie.
 	[Fact]
 	public void WalkFaceSprintSneakAndBeHeard()
 	{

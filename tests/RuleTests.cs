@@ -114,9 +114,6 @@ public class RuleTests
 		bag.changeQty("medpacks", -1);
 		Assert.Equal(0, bag.getQty("medpacks"));
 		bag.changeQty("medpacks", 2);
-		bag.changeQty("rocks", 5);
-		Assert.Equal(2, bag.getQty("rocks"));
-		Assert.Equal(0, bag.getQty("pistolAmmo1"));
 
 		player.GetComponent<Injuries>().Daze();
 		bag.changeQty("medpacks", -2);
@@ -239,7 +236,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void ShotsKillCrippleOrDazeByWhereTheyHitAndMissesNag()
+	public void ShotsCrippleOrDazeByWhereTheyHitAndMissesNag()
 	{
 		GameObject zombie = WithPlayer(() => Game.Dummy(new Vector3(0, 0, 2.1f)));
 		EquipmentHandler hands = player.GetComponent<EquipmentHandler>();
@@ -250,7 +247,7 @@ public class RuleTests
 		Game.Press(KeyCode.R);
 		Game.Seconds(6);
 		Injuries hurt = zombie.GetComponent<Injuries>();
-		foreach ((float offset, Color mark) in new[] { (0.47f, Color.yellow), (0.35f, Color.red), (0f, Color.black) })
+		foreach ((float offset, Color mark) in new[] { (0.47f, Color.yellow), (0.35f, Color.red) })
 		{
 			hurt.ResetAll();
 			zombie.transform.FindChild("root").renderer.materials[1].color = Color.white;

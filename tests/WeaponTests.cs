@@ -68,7 +68,6 @@ public class WeaponTests
 		Game.Frames(30);
 		Assert.True(zombie.GetComponent<Injuries>().DeadStatus());
 
-		Place(zombie, new Vector3(40, 0, 0));
 		GameObject second = null;
 		Game.Load(() =>
 		{
@@ -99,7 +98,8 @@ public class WeaponTests
 		Assert.Equal(Color.yellow, Game.Root(second));
 	}
 
-	// Job 7: aim narrows the spread, a shot makes noise, a tracer and a hit; R reloads from the bag.
+	// Job 7: the pistol's HUD and spread lines show, R reloads from the bag, aiming narrows the
+	// spread, and a shot sounds, kills, leaves a tracer to the hit and spends a round.
 	[Fact]
 	public void AimShootAndReload()
 	{

@@ -59,20 +59,26 @@ public class WorldTests
 		Game.Load(() =>
 		{
 			player = Game.Player();
-			Builders.TutorialZone(new Vector3(0, 0, 0), new Vector3(4, 2, 4), 1, 1f, "Sprinting costs energy", "", "Second round");
+			Builders.TutorialZone(new Vector3(0, 0, 10), new Vector3(4, 2, 4), 1, 1f, "Sprinting costs energy", "", "Second round");
+			Game.Dummy(new Vector3(0, 0, 10));
 			Builders.Tutorial(new Vector3(0, 0, 30));
 			zombie = Builders.TutorialZombie(new Vector3(60, 0, 0), Builders.LockedDoor(new Vector3(60, 0, 5)), "Splat", Vector3.zero);
 			zombie.GetComponent<Zombie>().enabled = false;
 		});
+		// Only the player starts the rounds; coming back while they play does not restart them.
+		Game.Frames(2);
+		Assert.DoesNotContain("Sprinting costs energy", Game.Texts());
+		player.transform.position = new Vector3(0, 0, 10);
 		Game.Frames(1);
 		Assert.Contains("Sprinting costs energy", Game.Texts());
-		player.transform.position = new Vector3(0, 0, 10);
-		Game.Frames(10);
 		player.transform.position = Vector3.zero;
-		Game.Seconds(0.9f);
+		Game.Seconds(1.1f);
+		player.transform.position = new Vector3(0, 0, 10);
+		Game.Frames(2);
 		Assert.Contains("Second round", Game.Texts());
+		Assert.DoesNotContain("Sprinting costs energy", Game.Texts());
 		Assert.False(Tutorial.sequence[1]);
-		Game.Seconds(1);
+		Game.Seconds(0.9f);
 		Assert.True(Tutorial.sequence[1]);
 
 		Game.Frames(1);
