@@ -151,7 +151,8 @@ public class EquipmentHandler : MonoBehaviour {
 
 
 		// swapping only blocks a drop for the remainder of the frame in which doSwapping was
-		// called, so a pickup and a drop cannot happen on the same frame.
+		// called; a drop that comes first leaves the pickup holding Unarmed, so one press never
+		// drops two weapons.
 		swapping = false;
 	}
 

@@ -389,7 +389,7 @@ public class Human : UnityEngine.MonoBehaviour
 		int randomDirection = random.Next(0, 360);
 		UnityEngine.Vector3 rotatedVector = UnityEngine.Quaternion.Euler(0, randomDirection, 0) * transform.forward;
 
-		myTransform.rotation = UnityEngine.Quaternion.Slerp(myTransform.rotation, UnityEngine.Quaternion.LookRotation(rotatedVector - transform.position), rotationSpeed * UnityEngine.Time.deltaTime);
+		myTransform.rotation = UnityEngine.Quaternion.Slerp(myTransform.rotation, UnityEngine.Quaternion.LookRotation(rotatedVector), rotationSpeed * UnityEngine.Time.deltaTime);
 
 		// The new destination is 10 units away in the random direction. Setting fleeing makes
 		// Update walk there through the no-target branch.

@@ -240,7 +240,10 @@ public class Injuries : MonoBehaviour {
         // Bleeding is healed before a wound; with both present, two heal calls are needed.
         if (bleeding) {
             bleeding = false;
-            player.GetComponent<ParticleSystem>().Stop();
+            if (!wound)
+            {
+                player.GetComponent<ParticleSystem>().Stop();
+            }
         }
         else if (wound)
         {

@@ -43,7 +43,7 @@ public class InvSpreadIndicator : MonoBehaviour {
 			// getSpread is treated as a cosine: Acos gives radians, and 57.29578 converts them to
 			// degrees. For example, a spread of 0.9848 gives about 10 degrees, negated here so the
 			// line turns to the other side.
-			gameObject.transform.localRotation = Quaternion.AngleAxis(-57.29578f*Mathf.Acos(currentWeapon.getSpread()),transform.up);
+			gameObject.transform.localRotation = Quaternion.AngleAxis(-57.29578f*Mathf.Acos(currentWeapon.getSpread()),Vector3.up);
 		}
 	}
 }

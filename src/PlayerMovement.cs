@@ -188,8 +188,7 @@ public class PlayerMovement : MonoBehaviour
 				&& (Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.S) ||Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.D) ) && energy.GetCurrentEnergy() > (2900.0f*Time.deltaTime))
 			{
 				// Sprinting costs 2900 energy per second. The speed only rises when UseEnergy
-				// succeeds; if it draws on stamina instead, it returns false and there is no
-				// boost.
+				// succeeds.
 				if(energy.UseEnergy((2900.0f*Time.deltaTime)))
 				currentSpeed += (runAcceleration*Time.deltaTime);
 			}
@@ -264,7 +263,7 @@ public class PlayerMovement : MonoBehaviour
 		playerMovementPlane.normal = character.up;
 		// This keeps the cursor plane at the character's height plus cursorPlaneHeight, and it
 		// assumes the plane normal points straight up.
-		playerMovementPlane.distance = -character.position.y + cursorPlaneHeight;
+		playerMovementPlane.distance = -character.position.y - cursorPlaneHeight;
 
 
 		Vector3 cameraPreviewDirection = Vector3.zero;

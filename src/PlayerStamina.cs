@@ -262,9 +262,13 @@ public class PlayerStamina : MonoBehaviour {
 		//if not already started the dying death on low stam string.
 		if(currentStam < 10 && !starving)
 		{
-			// Repeats the starving check from Update without the timer or audio, so whichever runs
-			// first decides whether the countdown and sounds start.
+			// Stamina can drop after this frame's Update (an attack), so the countdown and sounds
+			// start here as they do there.
 			starving = true;
+			starveTimer = Time.realtimeSinceStartup + starveDuration;
+			dyingAudio.Play();
+			exhaustingAudio.loop = true;
+			exhaustingAudio.Play();
 			AlertText.textToDisplay("You are dying of","exhaustion!",starveDuration);
 		}
 
@@ -355,7 +359,6 @@ public class PlayerStamina : MonoBehaviour {
 	 	//if the current energy is enough to pay the bills
 	 	if (currentEnergy >= amt)
 		{
-			// Returns true only when energy alone covers amt.
 			currentEnergy -= amt;
 			return true;
 		}
@@ -372,7 +375,7 @@ public class PlayerStamina : MonoBehaviour {
 				delta = amt - currentEnergy;
 				currentEnergy = 0;
 				currentStam -= delta;
-				return false;
+				return true;
 				
 			}
 			else return false;

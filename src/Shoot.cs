@@ -71,9 +71,9 @@ public class Shoot : Attack {
 			//cast a second ray to be sure the first ray hit the target. Needed for spread.
 			RaycastHit hitInfo2;
 			// The second ray goes from the player toward the hit object's centre, not along the
-			// spread direction, and only its success gates the damage.
+			// spread direction, and must meet that object for the damage to count.
 			Vector3 direction2 = objectHit.transform.position - player.transform.position;
-			if (Physics.Raycast(player.transform.position, direction2, out hitInfo2)) {
+			if (Physics.Raycast(player.transform.position, direction2, out hitInfo2) && hitInfo2.transform == objectHit.transform) {
 				Debug.Log("hit");
 				Injuries targetsInjuries = (Injuries)objectHit.GetComponent(typeof(Injuries)); //if we hit something, we need to pull the Injuries component to stagger, cripple, dazze, and kill the target
 				if (objectHit.tag=="Enemy") { //if we hit the enemy we play spatter paricles and particle exit decals
@@ -141,12 +141,12 @@ public class Shoot : Attack {
 						targetsInjuries.Stagger(currentWeapon.getForceConst()/200f);
 					}
 				} else {
-					// Only hits on non-Enemy objects add to the miss streak; a ray that hits
-					// nothing leaves it unchanged.
+					// Hits on non-Enemy objects add to the miss streak, as do rays that hit nothing.
 					missStreak++;
 				}
 			}		
 		} else { // if we didn't hit anything, we need to set our bullet far away
+			missStreak++;
 			line.GetComponent<LineRenderer>().SetPosition(0, gunEnd.transform.position);
 			line.GetComponent<LineRenderer>().SetPosition(1, gunEnd.transform.position + direction * currentWeapon.getRange()); //in the direction of the ray from the gunEnd
 		}
@@ -160,7 +160,7 @@ public class Shoot : Attack {
 			GameObject objectHit = hitInfo3.transform.gameObject;
 			RaycastHit hitInfo4;
 			Vector3 direction2 = objectHit.transform.position - player.transform.position;
-			if (Physics.Raycast(player.transform.position, direction2, out hitInfo4)) {
+			if (Physics.Raycast(player.transform.position, direction2, out hitInfo4) && hitInfo4.transform == objectHit.transform) {
 				Injuries targetsInjuries = (Injuries)objectHit.GetComponent(typeof(Injuries));
 				if (objectHit.tag=="Enemy") {
 					Vector3 shotVector = (objectHit.transform.position-(hitInfo3.point));
@@ -169,9 +169,8 @@ public class Shoot : Attack {
 					float shotAngleTarget = Vector3.Dot(shotVector.normalized, direction.normalized);
 					objectHit.rigidbody.AddForce(currentWeapon.getForceConst() * transform.forward);
 					// The thresholds are moved nine tenths of the way toward 1. Example: a mid
-					// zone of 0.8 gives (9 + 0.8) / 10 = 0.98. This branch needs an exact float
-					// match, so it is seldom taken.
-					if (shotAngleTarget == ((9f + currentWeapon.getMidZone())/10f)) { //we determine the distance returned from the dot product of the angles, this number is harder to aim at so it is a little bit closer
+					// zone of 0.8 gives (9 + 0.8) / 10 = 0.98.
+					if (shotAngleTarget > ((9f + currentWeapon.getHighZone())/10f)) { //we determine the distance returned from the dot product of the angles, this number is harder to aim at so it is a little bit closer
 						if (objectHit.tag == "Enemy") {
 							objectHit.transform.FindChild("root").gameObject.renderer.materials[1].color = Color.black;
 						} else {

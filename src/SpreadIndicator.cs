@@ -41,8 +41,8 @@ public class SpreadIndicator : MonoBehaviour {
 		if(currentWeapon.getEquipClass() == "firearm")
 		{
 			// Acos of the spread, converted to degrees: a spread of 0.9848 gives about +10 degrees
-			// about this object's up axis.
-			gameObject.transform.localRotation = Quaternion.AngleAxis(57.29578f*Mathf.Acos(currentWeapon.getSpread()),transform.up);
+			// about the parent's up axis.
+			gameObject.transform.localRotation = Quaternion.AngleAxis(57.29578f*Mathf.Acos(currentWeapon.getSpread()),Vector3.up);
 		}
 	}
 }

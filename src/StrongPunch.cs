@@ -109,9 +109,10 @@ public class StrongPunch : Attack {
 											}
 										}
 									} else { //or kill on hit if already crippled
-										// This black tint hits the root renderer even for enemies,
-										// before the tag check below.
-										target.renderer.material.color = Color.black;
+										// An enemy's renderer may live only on its root, tinted below.
+										if (target.tag != "Enemy") {
+											target.renderer.material.color = Color.black;
+										}
 										if (!targetsInjuries.DeadStatus()) { //if the target is already dead we don't play the enemy death sound
 											AudioSource enemyNoise = (AudioSource)target.GetComponent(typeof(AudioSource));
 											enemyNoise.Play ();//enemy death noise

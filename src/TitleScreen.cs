@@ -75,7 +75,7 @@ public class TitleScreen : MonoBehaviour
 	}
 
 
-	void FixedUpdate () {
+	void Update () {
 
 	    // Decrement the time
 	    time -= Time.deltaTime;

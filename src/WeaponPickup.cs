@@ -5,6 +5,7 @@ public class WeaponPickup : MonoBehaviour
 	private float instantiationTime;
 	private bool okToPickUp;
 	private bool complete;
+	private bool playerInside;
 	public string enterPickupType = "Sledgehammer";
 	private Weapon myself;
 	private GameObject player;
@@ -20,16 +21,19 @@ public class WeaponPickup : MonoBehaviour
 	{
 		if(other.gameObject.name == "Player")
 		{
+			playerInside = true;
 			myself = (Weapon) player.gameObject.GetComponent(enterPickupType);
 			// Shown every frame in the trigger with a 0.5 s duration, so the prompt stays while
 			// the player remains.
 			InventoryText.textToDisplay("Q to pick up " + myself.getDisplayName(), 0.5f);
-			// okToPickUp blocks an immediate re-pickup of a weapon just dropped here; complete
-			// stops a second Q press before Destroy.
-			if((Input.GetKeyDown(KeyCode.Q)) && okToPickUp && !complete)
-			{
-				PickUpWeapon();
-			}
+		}
+	}
+
+	void OnTriggerExit(Collider other)
+	{
+		if(other.gameObject.name == "Player")
+		{
+			playerInside = false;
 		}
 	}
 	
@@ -38,6 +42,13 @@ public class WeaponPickup : MonoBehaviour
 		if(Time.realtimeSinceStartup > instantiationTime + 0.3f)
 		{
 			okToPickUp = true;
+		}
+		// The key is read here, as a frame may run no physics step. okToPickUp blocks an
+		// immediate re-pickup of a weapon just dropped here; complete stops a second Q press
+		// before Destroy.
+		if(playerInside && (Input.GetKeyDown(KeyCode.Q)) && okToPickUp && !complete)
+		{
+			PickUpWeapon();
 		}
 	}
 

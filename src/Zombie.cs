@@ -71,8 +71,7 @@ public class Zombie : MonoBehaviour
 	}
 
 	/// <summary>
-	/// One queued stimulus; time starts at zero and is only set when it replaces a quieter
-	/// attention, so the first one dequeued expires on the next Redecide.
+	/// One queued stimulus; CheckSounds sets its time, in seconds, when it becomes the attention.
 	/// </summary>
 	public class Attention {
 		private Transform target;
@@ -371,9 +370,8 @@ public class Zombie : MonoBehaviour
 		}
 		else if(myAttention != null)//It's half as bad not doing myAttention = null 
 		{
-			// Time.deltaTime is one frame's length, but this only runs once per redecide frames,
-			// so attention outlives its set time by that factor.
-			myAttention.setTime(myAttention.getTime() - Time.deltaTime);
+			// This runs once per redecide frames, so that many frames have passed.
+			myAttention.setTime(myAttention.getTime() - Time.deltaTime * redecide);
 		}
 
 			CheckSounds(attention);
@@ -389,7 +387,7 @@ public class Zombie : MonoBehaviour
 				}
 
 				//"Manually" set to trip alert because we haven't ruled out its origin
-				if((myAttention.getTarget().GetComponent(typeof(Zombie)) as Zombie) == null)
+				if(myAttention.getTarget() == null || (myAttention.getTarget().GetComponent(typeof(Zombie)) as Zombie) == null)
 				{
 					lastPos = myAttention.getTargetPos();
 					state = ACTION.chasing;
@@ -512,11 +510,9 @@ public class Zombie : MonoBehaviour
 		
 		int vastChoice = mathBlaster.Next(0, 360);
 		
-		// vasty is a unit direction, yet LookRotation is given it minus the world position, so the
-		// turn is not toward vasty itself.
 		Vector3 vasty = Quaternion.Euler (0, vastChoice, 0) * transform.forward;
 		
-		myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(vasty - myTransform.position), rotationSpeed * Time.deltaTime);
+		myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(vasty), rotationSpeed * Time.deltaTime);
 		
 		// The roam point is roamingDistance units along the random direction from here.
 		lastPos = (transform.position + (vasty*roamingDistance));
@@ -622,6 +618,7 @@ public class Zombie : MonoBehaviour
 			if(myAttention == null) //obviously we need to get started
 			{
 				myAttention = senses.Dequeue();
+				myAttention.setTime(myAttention.getIntensity()/100f);
 			}
 			else
 			{
@@ -632,8 +629,7 @@ public class Zombie : MonoBehaviour
 				if(tempAttention.getIntensity() > myAttention.getIntensity()) //if you're louder than before
 				{
 					myAttention = tempAttention;
-					// Attention lasts intensity/100 of the decrement units, e.g. intensity 200
-					// gives 2.
+					// Attention lasts intensity/100 seconds, e.g. intensity 200 gives 2.
 					myAttention.setTime(myAttention.getIntensity()/100f);
 				}
 

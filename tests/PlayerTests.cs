@@ -73,6 +73,14 @@ public class PlayerTests
 		printed = Game.Seconds(15);
 		Assert.Contains("audio: Player", printed);
 		Assert.True(player.GetComponent<Injuries>().DeadStatus());
+
+		// Respawned, a punch that spends stamina under 10 after this frame's Update starts the
+		// same countdown.
+		Game.Seconds(3.5f);
+		stamina.currentStam = 300;
+		stamina.currentEnergy = 89;
+		Assert.Contains("audio: DyingAudio", Game.Press(KeyCode.Mouse0) + Game.Seconds(1));
+		Assert.False(player.GetComponent<Injuries>().DeadStatus());
 	}
 
 	// Job 4: the weak punch staggers and pushes; a strong punch on a staggered zombie dazes it, then
@@ -85,6 +93,8 @@ public class PlayerTests
 		{
 			player = Game.Player();
 			zombie = Game.Dummy(new Vector3(0, 0, 1.5f));
+			// As on a rigged model, its only renderer is the root's.
+			Object.Destroy(zombie.renderer);
 		});
 		Injuries hurt = zombie.GetComponent<Injuries>();
 		Game.Point(new Vector3(0, 0, 5));

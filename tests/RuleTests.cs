@@ -65,7 +65,7 @@ public class RuleTests
 		stamina.currentStam = 1000;
 		Assert.True(stamina.UseEnergy(300));
 		Assert.Equal(200, stamina.GetCurrentEnergy());
-		Assert.False(stamina.UseEnergy(700));
+		Assert.True(stamina.UseEnergy(700));
 		Assert.Equal(0, stamina.GetCurrentEnergy());
 		Assert.Equal(500, stamina.GetCurrentStam());
 		Assert.False(stamina.UseEnergy(600));
@@ -147,6 +147,9 @@ public class RuleTests
 		Game.Frames(70);
 		Assert.Equal(Zombie.ACTION.chasing, quiet.GetComponent<Zombie>().state);
 		Assert.Equal(Zombie.ACTION.idle, far.GetComponent<Zombie>().state);
+		// A sense whose source is gone is weighed without it.
+		far.GetComponent<Zombie>().addSense(new Zombie.Attention());
+		Game.Frames(70);
 	}
 
 	[Fact]

@@ -112,6 +112,7 @@ public class WeaponTests
 		});
 		Game.Point(new Vector3(0, 0, 5));
 		Take(typeof(SemiautoPistol));
+		Game.Frames(1);
 		Weapon pistol = player.GetComponent<SemiautoPistol>();
 		Assert.Contains("Pistol", Game.Texts());
 		Assert.True(GameObject.Find("SpreadIndicator").GetComponent<LineRenderer>().enabled);
