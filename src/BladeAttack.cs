@@ -9,7 +9,7 @@ public abstract class BladeAttack : MeleeAttack
 	protected override void Start()
 	{
 		base.Start();
-		splatPrefab = (Resources.Load ("Splat"));
+		splatPrefab = Resources.Load ("Splat");
 	}
 	public override void AttackExecute () 
 	{
@@ -25,34 +25,34 @@ public abstract class BladeAttack : MeleeAttack
 	protected override bool targetAttack()
 	{
 		bool didItDamageSomething = false;
-        foreach (GameObject ii in targetting.targets)
+        foreach (GameObject target in targetting.targets)
         {
-            Debug.Log(ii.name);
-            Injuries cc = (Injuries)ii.GetComponent(typeof(Injuries));
-            float bb = Vector3.Distance(gameObject.transform.position, ii.transform.position);
+            Debug.Log(target.name);
+            Injuries targetsInjuries = (Injuries)target.GetComponent(typeof(Injuries));
+            float distance = Vector3.Distance(gameObject.transform.position, target.transform.position);
            
            // Enemies must be alive, within range, the first thing a ray toward them hits, and
            // inside the facing cone.
-           if (!cc.DeadStatus() && bb < determineRange())
+           if (!targetsInjuries.DeadStatus() && distance < determineRange())
             {
-                RaycastHit ray;
-                Vector3 fwdd = ii.transform.position - gameObject.transform.position;
+                RaycastHit hitInfo;
+                Vector3 direction = target.transform.position - gameObject.transform.position;
 
-                Physics.Raycast(gameObject.transform.position, fwdd, out ray);
-                if (ray.transform == ii.transform)
+                Physics.Raycast(gameObject.transform.position, direction, out hitInfo);
+                if (hitInfo.transform == target.transform)
                 {
-                    Vector3 arc = ii.transform.position - gameObject.transform.position;
+                    Vector3 flatOffset = target.transform.position - gameObject.transform.position;
                     // The angle test uses the flattened direction, so height differences do not
                     // narrow the cone.
-                    arc.y = 0;
-                    Vector3 arcc = arc;
+                    flatOffset.y = 0;
+                    Vector3 flatDirection = flatOffset;
                     Vector3 fwdFacing = gameObject.transform.forward;
-                    arcc.Normalize();
+                    flatDirection.Normalize();
                     fwdFacing.Normalize();
 
                     // determineAngle is a cosine threshold, e.g. 0.5 allows targets within 60
                     // degrees of forward.
-                    if (Vector3.Dot(arcc, fwdFacing) > determineAngle())
+                    if (Vector3.Dot(flatDirection, fwdFacing) > determineAngle())
                     {
 
                         didItDamageSomething = true;
@@ -61,8 +61,8 @@ public abstract class BladeAttack : MeleeAttack
                         energy.UseEnergy(determineAdditionalEnergyConsumption());
 
 
-                        Vector3 wut = determineSwingForce(arcc, bb);
-                        ii.rigidbody.AddForce(wut);
+                        Vector3 swingForce = determineSwingForce(flatDirection, distance);
+                        target.rigidbody.AddForce(swingForce);
                         
 
 
@@ -71,29 +71,29 @@ public abstract class BladeAttack : MeleeAttack
                         playAttackAudio(true);
 
 
-            GameObject bux = (GameObject)Instantiate (splatPrefab);   
-            bux.transform.position = ii.transform.position; 
-            bux.transform.forward = arc; 
+            GameObject splat = (GameObject)Instantiate (splatPrefab);   
+            splat.transform.position = target.transform.position; 
+            splat.transform.forward = flatOffset; 
 
 			
 
 						// Squared magnitudes avoid square roots; with defaults a force above 6000
 						// kills, above 3000 cripples, above 600 dazes, and anything less staggers.
-						if (wut.sqrMagnitude > highZone*highZone)
+						if (swingForce.sqrMagnitude > highZone*highZone)
                         {
-                            cc.Kill();
+                            targetsInjuries.Kill();
                         }
-						else if (wut.sqrMagnitude > midZone*midZone)
+						else if (swingForce.sqrMagnitude > midZone*midZone)
 						{
-							cc.Cripple();
+							targetsInjuries.Cripple();
 						}
-						else if (wut.sqrMagnitude > lowZone*lowZone)
+						else if (swingForce.sqrMagnitude > lowZone*lowZone)
 						{
-							cc.Daze();
+							targetsInjuries.Daze();
 						}
 						else
 						{
-							cc.Stagger();
+							targetsInjuries.Stagger();
 						}
                     }
                 }

@@ -8,7 +8,7 @@ public abstract class BludgeonAttack : MeleeAttack {
     protected override void Start()
 	{
 		base.Start();
-        splatPrefab = (Resources.Load("Splat"));
+        splatPrefab = Resources.Load("Splat");
 	}
 
 	public override void AttackExecute()
@@ -23,28 +23,28 @@ public abstract class BludgeonAttack : MeleeAttack {
 	protected override bool targetAttack()
     {
         bool didItDamageSomething = false;
-        foreach (GameObject ii in targetting.targets)
+        foreach (GameObject target in targetting.targets)
         {
-            Injuries cc = (Injuries)ii.GetComponent(typeof(Injuries));
-            float bb = Vector3.Distance(gameObject.transform.position, ii.transform.position);
+            Injuries targetsInjuries = (Injuries)target.GetComponent(typeof(Injuries));
+            float distance = Vector3.Distance(gameObject.transform.position, target.transform.position);
 
 			// Same line-of-sight and cone rules as the blade attack; the ray must hit the target
 			// itself first.
-			if (!cc.DeadStatus() && bb < determineRange())
+			if (!targetsInjuries.DeadStatus() && distance < determineRange())
             {
-                RaycastHit ray;
-                Vector3 fwdd = ii.transform.position - gameObject.transform.position;
+                RaycastHit hitInfo;
+                Vector3 direction = target.transform.position - gameObject.transform.position;
 
-                Physics.Raycast(gameObject.transform.position, fwdd, out ray);
-                if (ray.transform == ii.transform)
+                Physics.Raycast(gameObject.transform.position, direction, out hitInfo);
+                if (hitInfo.transform == target.transform)
                 {
-                    Vector3 arc = ii.transform.position - gameObject.transform.position;
-                    arc.y = 0;
-                    Vector3 arcc = arc;
+                    Vector3 flatOffset = target.transform.position - gameObject.transform.position;
+                    flatOffset.y = 0;
+                    Vector3 flatDirection = flatOffset;
                     Vector3 fwdFacing = gameObject.transform.forward;
-                    arcc.Normalize();
+                    flatDirection.Normalize();
                     fwdFacing.Normalize();
-                    if (Vector3.Dot(arcc, fwdFacing) > determineAngle())
+                    if (Vector3.Dot(flatDirection, fwdFacing) > determineAngle())
                     {
                         didItDamageSomething = true;
                         energy.UseEnergy(determineAdditionalEnergyConsumption());
@@ -53,34 +53,34 @@ public abstract class BludgeonAttack : MeleeAttack {
 
                         // The force both pushes the body and, through its squared magnitude, picks
                         // the injury tier below.
-                        Vector3 wut = determineSwingForce(arcc, bb);
-                        ii.rigidbody.AddForce(wut);
+                        Vector3 swingForce = determineSwingForce(flatDirection, distance);
+                        target.rigidbody.AddForce(swingForce);
 
                      
 
                         noiseMaker.Noise(gameObject.transform, currentWeapon.getSourceNoise());
 
                         playAttackAudio(true);
-                        GameObject bux = (GameObject)Instantiate(splatPrefab);
-                    bux.transform.position = ii.transform.position;
-                    bux.transform.forward = arc;
+                        GameObject splat = (GameObject)Instantiate(splatPrefab);
+                    splat.transform.position = target.transform.position;
+                    splat.transform.forward = flatOffset;
                         // With default zones a force above 6000 kills, above 3000 cripples and
                         // above 600 dazes; anything weaker staggers.
-                        if (wut.sqrMagnitude > highZone * highZone)
+                        if (swingForce.sqrMagnitude > highZone * highZone)
                         {
-                            cc.Kill();
+                            targetsInjuries.Kill();
                         }
-                        else if (wut.sqrMagnitude > midZone * midZone)
+                        else if (swingForce.sqrMagnitude > midZone * midZone)
                         {
-                            cc.Cripple();
+                            targetsInjuries.Cripple();
                         }
-                        else if (wut.sqrMagnitude > lowZone * lowZone)
+                        else if (swingForce.sqrMagnitude > lowZone * lowZone)
                         {
-                            cc.Daze();
+                            targetsInjuries.Daze();
                         }
                         else
                         {
-                            cc.Stagger();
+                            targetsInjuries.Stagger();
                         }
                     }
                 }

@@ -17,7 +17,7 @@ public class Impale : Attack
     {
         // Loaded before base.Start, but either order works because AttackExecute runs only after a
         // wind-up.
-        spatterPrefab = (Resources.Load("Spatter"));
+        spatterPrefab = Resources.Load("Spatter");
         base.Start();
     }
     protected override void Awake()
@@ -65,63 +65,63 @@ public class Impale : Attack
         Debug.Log("Attack");
         bool didItDamageSomething = false;
         // Doors and enemies are both checked, so a single thrust can damage a door and an enemy.
-        foreach (GameObject dor in (targetting.doors))
+        foreach (GameObject door in targetting.doors)
         {
-            float bb = Vector3.Distance(gameObject.transform.position, dor.transform.position);
-            if (bb < currentWeapon.getRange())
+            float distance = Vector3.Distance(gameObject.transform.position, door.transform.position);
+            if (distance < currentWeapon.getRange())
             {
-                RaycastHit ray;
-                Vector3 fwdd = dor.transform.position - gameObject.transform.position;
+                RaycastHit hitInfo;
+                Vector3 direction = door.transform.position - gameObject.transform.position;
 
-                Physics.Raycast(gameObject.transform.position, fwdd, out ray);
-                if (ray.transform == dor.transform)
+                Physics.Raycast(gameObject.transform.position, direction, out hitInfo);
+                if (hitInfo.transform == door.transform)
                 {
-                    Vector3 arc = dor.transform.position - gameObject.transform.position;
-                    arc.y = 0;
-                    Vector3 arcc = arc;
+                    Vector3 flatOffset = door.transform.position - gameObject.transform.position;
+                    flatOffset.y = 0;
+                    Vector3 flatDirection = flatOffset;
                     Vector3 fwdFacing = gameObject.transform.forward;
-                    arcc.Normalize();
+                    flatDirection.Normalize();
                     fwdFacing.Normalize();
 
                     // Doors use the wider spread cone, while enemies below use the aim spread.
-                    if (Vector3.Dot(arcc, fwdFacing) > currentWeapon.getSpread())
+                    if (Vector3.Dot(flatDirection, fwdFacing) > currentWeapon.getSpread())
                     {
                         didItDamageSomething = true;
                         hit1Audio.Play();
-                        Door dorscript = (Door)dor.GetComponent("Door");
-                        dorscript.damageDoor(3);
+                        Door doorScript = (Door)door.GetComponent("Door");
+                        doorScript.damageDoor(3);
                     }
                 }
             }
         }
-        foreach (GameObject ii in (targetting.targets))
+        foreach (GameObject target in targetting.targets)
         {
-            Injuries cc = (Injuries)ii.GetComponent(typeof(Injuries));
-            float bb = Vector3.Distance(gameObject.transform.position, ii.transform.position);
-            if (bb < currentWeapon.getRange())
+            Injuries targetsInjuries = (Injuries)target.GetComponent(typeof(Injuries));
+            float distance = Vector3.Distance(gameObject.transform.position, target.transform.position);
+            if (distance < currentWeapon.getRange())
             {
-                RaycastHit ray;
-                Vector3 fwdd = ii.transform.position - gameObject.transform.position;
+                RaycastHit hitInfo;
+                Vector3 direction = target.transform.position - gameObject.transform.position;
 
-                Physics.Raycast(gameObject.transform.position, fwdd, out ray);
-                if (ray.transform == ii.transform)
+                Physics.Raycast(gameObject.transform.position, direction, out hitInfo);
+                if (hitInfo.transform == target.transform)
                 {
-                    Vector3 arc = ii.transform.position - gameObject.transform.position;
-                    arc.y = 0;
-                    Vector3 arcc = arc;
+                    Vector3 flatOffset = target.transform.position - gameObject.transform.position;
+                    flatOffset.y = 0;
+                    Vector3 flatDirection = flatOffset;
                     Vector3 fwdFacing = gameObject.transform.forward;
-                    arcc.Normalize();
+                    flatDirection.Normalize();
                     fwdFacing.Normalize();
-                    if (Vector3.Dot(arcc, fwdFacing) > currentWeapon.getAimSpread())
+                    if (Vector3.Dot(flatDirection, fwdFacing) > currentWeapon.getAimSpread())
                     {
                         //spawn decal
-                        GameObject bux = (GameObject)Instantiate(spatterPrefab);
-                        bux.transform.position = ii.transform.position;
-                        bux.transform.forward = arc;
+                        GameObject splat = (GameObject)Instantiate(spatterPrefab);
+                        splat.transform.position = target.transform.position;
+                        splat.transform.forward = flatOffset;
                         
                         // Halfway between the aim spread and 1: a nearly dead-centre thrust kills,
                         // the rest of the aim cone cripples twice.
-                        if (Vector3.Dot(arcc, fwdFacing) > (1 + currentWeapon.getAimSpread()) / 2)
+                        if (Vector3.Dot(flatDirection, fwdFacing) > (1 + currentWeapon.getAimSpread()) / 2)
                         {
                             noiseMaker.Noise(gameObject.transform,5000f); 
                             didItDamageSomething = true;                           
@@ -130,7 +130,7 @@ public class Impale : Attack
                             // Every enemy hit costs a further 1000 stamina, on top of the charge.
                             energy.UseEnergy (1000);
                      
-                                cc.Kill();
+                                targetsInjuries.Kill();
                    
                         }
                         else
@@ -141,8 +141,8 @@ public class Impale : Attack
                             hit2Audio.pitch = UnityEngine.Random.Range(1, 1.25f);
                             hit2Audio.Play();
                             energy.UseEnergy(1000);
-                            cc.Cripple();
-                            cc.Cripple();
+                            targetsInjuries.Cripple();
+                            targetsInjuries.Cripple();
                         }
                     }
                 }

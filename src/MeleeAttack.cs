@@ -42,30 +42,30 @@ public abstract class MeleeAttack : Attack
 	protected bool doorAttack()
 	{
 		bool didItDamageSomething = false;
-		foreach (GameObject dor in (targetting.doors))
+		foreach (GameObject door in targetting.doors)
 		{
-			float bb = Vector3.Distance(gameObject.transform.position, dor.transform.position);
-			if (bb < determineRange())
+			float distance = Vector3.Distance(gameObject.transform.position, door.transform.position);
+			if (distance < determineRange())
 			{
-				RaycastHit ray;
-				Vector3 fwdd = dor.transform.position - gameObject.transform.position;
+				RaycastHit hitInfo;
+				Vector3 direction = door.transform.position - gameObject.transform.position;
 				
-				Physics.Raycast(gameObject.transform.position, fwdd, out ray);
-				if (ray.transform == dor.transform)
+				Physics.Raycast(gameObject.transform.position, direction, out hitInfo);
+				if (hitInfo.transform == door.transform)
 				{
-					Vector3 arc = dor.transform.position - gameObject.transform.position;
-					arc.y = 0;
-					Vector3 arcc = arc;
+					Vector3 flatOffset = door.transform.position - gameObject.transform.position;
+					flatOffset.y = 0;
+					Vector3 flatDirection = flatOffset;
 					Vector3 fwdFacing = gameObject.transform.forward;
-					arcc.Normalize();
+					flatDirection.Normalize();
 					fwdFacing.Normalize();
-					if (Vector3.Dot(arcc, fwdFacing) > determineAngle())
+					if (Vector3.Dot(flatDirection, fwdFacing) > determineAngle())
 					{
 						didItDamageSomething=true;
 						playAttackAudio(true);
 						// Door and window hits deal 1 damage each and are tested with the same
 						// range and cone as enemies.
-						dor.GetComponent<Door>().damageDoor(1);
+						door.GetComponent<Door>().damageDoor(1);
 					}
 				}
 			}
@@ -77,29 +77,29 @@ public abstract class MeleeAttack : Attack
 	protected bool windowAttack()
 	{
 		bool didItDamageSomething = false;
-		foreach (GameObject dredge in (targetting.windows))
+		foreach (GameObject window in targetting.windows)
 		{
-			float bb = Vector3.Distance(gameObject.transform.position, dredge.transform.position);
-			if (bb < determineRange())
+			float distance = Vector3.Distance(gameObject.transform.position, window.transform.position);
+			if (distance < determineRange())
 			{
-				RaycastHit ray;
-				Vector3 fwdd = dredge.transform.position - gameObject.transform.position;
+				RaycastHit hitInfo;
+				Vector3 direction = window.transform.position - gameObject.transform.position;
 				
-				Physics.Raycast(gameObject.transform.position, fwdd, out ray);
-				if (ray.transform == dredge.transform)
+				Physics.Raycast(gameObject.transform.position, direction, out hitInfo);
+				if (hitInfo.transform == window.transform)
 				{
-					Vector3 arc = dredge.transform.position - gameObject.transform.position;
-					arc.y = 0;
-					Vector3 arcc = arc;
+					Vector3 flatOffset = window.transform.position - gameObject.transform.position;
+					flatOffset.y = 0;
+					Vector3 flatDirection = flatOffset;
 					Vector3 fwdFacing = gameObject.transform.forward;
-					arcc.Normalize();
+					flatDirection.Normalize();
 					fwdFacing.Normalize();
-					if (Vector3.Dot(arcc, fwdFacing) > determineAngle())
+					if (Vector3.Dot(flatDirection, fwdFacing) > determineAngle())
 					{
 						didItDamageSomething=true;
 						// Windows always use hit1Audio, whichever attack type made the hit.
 						hit1Audio.Play();
-						dredge.GetComponent<Window>().damageWindow(1);			
+						window.GetComponent<Window>().damageWindow(1);			
 					}
 				}
 			}
