@@ -59,10 +59,10 @@ public abstract class Attack : MonoBehaviour
 
 		// Hides every trail renderer in the scene at start; AttackBegin turns the current weapon's
 		// trail back on.
-		TrailRenderer[] allawesome = (TrailRenderer[]) TrailRenderer.FindObjectsOfType(typeof(TrailRenderer));
-		foreach (TrailRenderer sbc in allawesome)
+		TrailRenderer[] trails = (TrailRenderer[]) TrailRenderer.FindObjectsOfType(typeof(TrailRenderer));
+		foreach (TrailRenderer trailRenderer in trails)
 		{
-			sbc.enabled=false;
+			trailRenderer.enabled=false;
 		}
 
 		currentWeapon = master.getCurrentWeapon();

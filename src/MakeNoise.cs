@@ -47,16 +47,16 @@ public class MakeNoise : MonoBehaviour {
                     }
                     // Loudness falls off with distance: intensity 600 at 10 units gives 60, which
                     // is heard, while at 25 units it gives 24, which is not.
-                    float temp = intensity / distance;
-                    if (temp > 30)
+                    float loudness = intensity / distance;
+                    if (loudness > 30)
                     {
                         if (zom != null)
                         {
-                            zom.addSense(transform, 1, temp);
+                            zom.addSense(transform, 1, loudness);
                         }
                         else if (hum != null)
                         {
-                            hum.addSense(transform, 1, temp);
+                            hum.addSense(transform, 1, loudness);
                         }
                     }
                 }

@@ -45,11 +45,11 @@ public class Tutorial : MonoBehaviour {
 			// frame.
 			spawnMedPack = false;
 			Object.Instantiate(packPrefab, transform.position, Quaternion.identity);
-			GameObject canText = (GameObject) Object.Instantiate(sphereTriggerPrefab, transform.position, Quaternion.identity);
-			(canText.GetComponent("TutorialText") as TutorialText).setL1T1("Medpacks are stored for later");
-			(canText.GetComponent("TutorialText") as TutorialText).setL1T2("Press G to Use a Medpack");
-			(canText.GetComponent("TutorialText") as TutorialText).setL2T2("if you become injured");
-			(canText.GetComponent("TutorialText") as TutorialText).setStage(2);
+			GameObject hintZone = (GameObject) Object.Instantiate(sphereTriggerPrefab, transform.position, Quaternion.identity);
+			(hintZone.GetComponent("TutorialText") as TutorialText).setL1T1("Medpacks are stored for later");
+			(hintZone.GetComponent("TutorialText") as TutorialText).setL1T2("Press G to Use a Medpack");
+			(hintZone.GetComponent("TutorialText") as TutorialText).setL2T2("if you become injured");
+			(hintZone.GetComponent("TutorialText") as TutorialText).setStage(2);
 		}
 
 		if(sequence[2] && spawnBat){
@@ -57,13 +57,13 @@ public class Tutorial : MonoBehaviour {
 			// The bat and its hint zone share the same offset so the hint plays where the pickup
 			// lies.
 			Object.Instantiate(batPrefab, transform.position+new Vector3(15.5F, 0.0F, -8.75F),Quaternion.identity);
-			GameObject canText = (GameObject) Object.Instantiate(sphereTriggerPrefab, transform.position+new Vector3(15.5F, 0.0F, -8.75F), Quaternion.identity);
-			(canText.GetComponent("TutorialText") as TutorialText).setL1T1("Press Q to pick up");
-			(canText.GetComponent("TutorialText") as TutorialText).setL2T1("new weapons");
-			(canText.GetComponent("TutorialText") as TutorialText).setL1T2(" ");
-			(canText.GetComponent("TutorialText") as TutorialText).setL1T3("Use Mouse Scroll wheel");
-			(canText.GetComponent("TutorialText") as TutorialText).setL2T3("to swap to your backup weapon");
-			(canText.GetComponent("TutorialText") as TutorialText).setStage(3);
+			GameObject hintZone = (GameObject) Object.Instantiate(sphereTriggerPrefab, transform.position+new Vector3(15.5F, 0.0F, -8.75F), Quaternion.identity);
+			(hintZone.GetComponent("TutorialText") as TutorialText).setL1T1("Press Q to pick up");
+			(hintZone.GetComponent("TutorialText") as TutorialText).setL2T1("new weapons");
+			(hintZone.GetComponent("TutorialText") as TutorialText).setL1T2(" ");
+			(hintZone.GetComponent("TutorialText") as TutorialText).setL1T3("Use Mouse Scroll wheel");
+			(hintZone.GetComponent("TutorialText") as TutorialText).setL2T3("to swap to your backup weapon");
+			(hintZone.GetComponent("TutorialText") as TutorialText).setStage(3);
 
 		}
 

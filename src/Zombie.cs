@@ -28,10 +28,10 @@ public class Zombie : MonoBehaviour
 	private int layerMask; //only interact with a particular layer - this one is boring
 	private bool roaming;
 	private float redecide = 0;
-	private int swagga;
+	private int strafeBias;
 	protected int footStepTimer = 0;
 	protected MakeNoise noiseMaker;
-	private ZombieAttack zom;
+	private ZombieAttack zombieAttack;
 	private Injuries ailments;
 	private AudioSource moan, scream;
 	private bool hasScreamed;
@@ -57,13 +57,13 @@ public class Zombie : MonoBehaviour
 	/// </summary>
 	public void addSense(Transform target, float importance, float intensity)
 	{
-		Attention finer = new Attention();
-		finer.setTarget(target);
-		finer.setTargetPos(target.position);
-		finer.setImportance(importance);
-		finer.setIntensity(intensity);
+		Attention newAttention = new Attention();
+		newAttention.setTarget(target);
+		newAttention.setTargetPos(target.position);
+		newAttention.setImportance(importance);
+		newAttention.setIntensity(intensity);
 
-		senses.Enqueue(finer);
+		senses.Enqueue(newAttention);
 	}
 	public enum ACTION
 	{
@@ -137,18 +137,18 @@ public class Zombie : MonoBehaviour
 		myTransform = transform; //cache your transform, saves time
 
 		System.Random rng = new System.Random();
-		// Next(0, 7) gives 0..6, so after the decrement swagga is -1..5, a per-enemy sideways bias
+		// Next(0, 7) gives 0..6, so after the decrement strafeBias is -1..5, a per-enemy sideways bias
 		// used in MoveTowardTarget.
-		swagga = rng.Next(0, 7);
-		swagga--;
+		strafeBias = rng.Next(0, 7);
+		strafeBias--;
 		moan = transform.FindChild("MoanSound").gameObject.GetComponent<AudioSource>();
 		scream = transform.FindChild("ScreamSound").gameObject.GetComponent<AudioSource>();
 
 		// Replaces the 2.4 default with a random cap in [0, 2.4); if it falls below minMoveSpeed,
 		// RandomizeSpeed clamps to the cap first and then raises to 1.
-		maxMoveSpeed = (float)((rng.NextDouble() * 2.4f));
+		maxMoveSpeed = (float)(rng.NextDouble() * 2.4f);
 
-		zom = (ZombieAttack) myTransform.GetComponent(typeof(ZombieAttack));
+		zombieAttack = (ZombieAttack) myTransform.GetComponent(typeof(ZombieAttack));
 	}
 
 	void Start ()
@@ -165,13 +165,11 @@ public class Zombie : MonoBehaviour
 
 		// Seeded from the spawn x coordinate, so enemies at the same x get the same redecide
 		// interval.
-		System.Random floorX = new System.Random((int)transform.position.x);
-
-		int floorFGotMyName = floorX.Next(40, 70);
+		System.Random spawnRandom = new System.Random((int)transform.position.x);
 
 		// Next(40, 70) gives 40..69 frames between Redecide calls; it must not be zero or the
 		// modulo in Update fails.
-		redecide = floorFGotMyName;
+		redecide = spawnRandom.Next(40, 70);
 
 		noiseMaker = (MakeNoise)myTransform.GetComponent(typeof(MakeNoise)); //loads noiseMaker to this object
 
@@ -228,9 +226,9 @@ public class Zombie : MonoBehaviour
 							if(target.tag == "Door")
 							{
 								//AttackBegin should handle the raycast
-								zom.AttackBegin(target);
+								zombieAttack.AttackBegin(target);
 								//If the prep time has passed
-								if(zom.windingUp == true)
+								if(zombieAttack.windingUp == true)
 								{
 									// Slows the enemy while the swing winds up; RandomizeSpeed
 									// raises it again on the next Redecide.
@@ -240,13 +238,13 @@ public class Zombie : MonoBehaviour
 							else if(distance < attackThreshold) //Arm's reach?
 							{
 								//AttackBegin should handle the raycast
-								zom.AttackBegin(target);
+								zombieAttack.AttackBegin(target);
 								//if we're currently not winding up
-								if(zom.windingUp == true)
+								if(zombieAttack.windingUp == true)
 								{
 									moveSpeed = 0.5f;
 								}
-								else if(zom.windingUp == false)
+								else if(zombieAttack.windingUp == false)
 								{
 								    MoveTowardTarget(target.position);
 								}
@@ -473,13 +471,13 @@ public class Zombie : MonoBehaviour
 		        
 		        if(didIHitSomething)// If we have line of sight
 		        {
-			String tagInQ = hit.transform.tag;
+			String hitTag = hit.transform.tag;
 			
-		            if(tagInQ == "Player")
+		            if(hitTag == "Player")
 		            {
 		                return true;
 		            }
-					else if(tagInQ == ("Door") || tagInQ == ("Window"))
+					else if(hitTag == ("Door") || hitTag == ("Window"))
 							{
 								target = hit.collider.gameObject.transform;
 								roaming = false;
@@ -506,16 +504,16 @@ public class Zombie : MonoBehaviour
 		
 		roaming = true;
 		
-		System.Random mathBlaster = new System.Random();
+		System.Random roamRandom = new System.Random();
 		
-		int vastChoice = mathBlaster.Next(0, 360);
+		int randomDirection = roamRandom.Next(0, 360);
 		
-		Vector3 vasty = Quaternion.Euler (0, vastChoice, 0) * transform.forward;
+		Vector3 rotatedVector = Quaternion.Euler (0, randomDirection, 0) * transform.forward;
 		
-		myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(vasty), rotationSpeed * Time.deltaTime);
+		myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(rotatedVector), rotationSpeed * Time.deltaTime);
 		
 		// The roam point is roamingDistance units along the random direction from here.
-		lastPos = (transform.position + (vasty*roamingDistance));
+		lastPos = (transform.position + (rotatedVector*roamingDistance));
 		
 		state = ACTION.chasing;
 	}
@@ -527,39 +525,39 @@ public class Zombie : MonoBehaviour
 
 		//Dirty shambling ~strafing : combat training confirmed
 		System.Random rng = new System.Random();
-		int randy = rng.Next(0, 100);
+		int randomNumber = rng.Next(0, 100);
 
-		// randy is -50..49, so the strafe term below is roughly -0.33..0.33 of the right vector.
-		randy -= 50;
+		// randomNumber is -50..49, so the strafe term below is roughly -0.33..0.33 of the right vector.
+		randomNumber -= 50;
 		
 		//Walk forward while strafing
-		Vector3 swee = myTransform.forward + myTransform.right * randy/150; //150 is an arbitrary meme, blame the ancients
+		Vector3 walkForce = myTransform.forward + myTransform.right * randomNumber/150; //150 is an arbitrary meme, blame the ancients
 		
-		//Veer towards swagga meme:
-		Vector3 direction = myTransform.right * swagga/4;
+		//Veer towards this enemy's strafe bias:
+		Vector3 direction = myTransform.right * strafeBias/4;
 		
-		swee += direction;
+		walkForce += direction;
 		
 		//Too fast for my own good? ... animation>physics, but animation is in play-all mode, and not cyclic
-		swee.Normalize();
+		walkForce.Normalize();
 			
 		// Flattened after normalizing, so any vertical part shortens the push instead of adding
 		// lift.
-		swee.y = 0;
+		walkForce.y = 0;
 			
-		swee *= (moveSpeed * Time.deltaTime);
+		walkForce *= (moveSpeed * Time.deltaTime);
 
 		// Force multipliers by injury: crippled 550, dazed 950, otherwise 2000, so injured enemies
 		// push weaker.
 		if(ailments.CrippledStatus())//fast crawl
-		    swee *= 550;
+		    walkForce *= 550;
 			else if(ailments.DazedStatus())//medium crawl
-			    swee *= 950;
+			    walkForce *= 950;
 			    else
-					swee *= 2000;
+					walkForce *= 2000;
 
 		//Apply the new velocity to the rigidbody
-		rigidbody.AddForce(swee);
+		rigidbody.AddForce(walkForce);
 
 		//Animation: play walking cycle
 	    animation.PlayQueued("walk");
@@ -591,9 +589,9 @@ public class Zombie : MonoBehaviour
 		//In case it gets special and has care for choosing strafing direction
 		System.Random rng = new System.Random();
 		
-		swagga = rng.Next(0, 5);
+		strafeBias = rng.Next(0, 5);
 		
-		swagga--;
+		strafeBias--;
 		
 		// Change is in [-0.4, 0.6), so speed drifts upward on average before clamping.
 		float speedChange = (float)(rng.NextDouble() - 0.40f); //randomly negative

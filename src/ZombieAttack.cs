@@ -12,7 +12,7 @@ public class ZombieAttack : MonoBehaviour
 	private float loTimer;
 	private Animation anim;
 	private Injuries ailments;
-	private Human hooman;
+	private Human human;
 	private AudioSource attackSound;
 	private int attackLock;
 	private System.Random random = new System.Random();
@@ -92,11 +92,11 @@ public class ZombieAttack : MonoBehaviour
 							//If you are human, disable human behaviours (we doubt you'll be dazed a second time)
 							if(target.tag == "Human")
 							{
-								// hooman is only assigned when the target was tagged Human at
+								// human is only assigned when the target was tagged Human at
 								// AttackBegin; retagging to Enemy makes others ignore it.
-								hooman.enabled = false;
+								human.enabled = false;
 
-								hooman.collider.enabled = false;
+								human.collider.enabled = false;
 
 								//Zombify
 								target.tag = "Enemy";
@@ -181,7 +181,7 @@ public class ZombieAttack : MonoBehaviour
 		
 		//Cache attacked for later
 		if(target.tag == "Human")
-		( hooman ) = (Human) target.gameObject.GetComponent("Human");
+		human = (Human) target.gameObject.GetComponent("Human");
 		
 		ailments = (Injuries) target.GetComponent(typeof(Injuries));
 		
