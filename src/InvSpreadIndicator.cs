@@ -40,10 +40,10 @@ public class InvSpreadIndicator : MonoBehaviour {
 		//rotates the 2 lines/lr object to align with the spread of the gun
 		if(currentWeapon.getEquipClass() == "firearm")
 		{
-			// getSpread is treated as a cosine: Acos gives radians, and 57.29578 converts them to
+			// getSpread is treated as a cosine: Acos gives radians, and Rad2Deg converts them to
 			// degrees. For example, a spread of 0.9848 gives about 10 degrees, negated here so the
 			// line turns to the other side.
-			gameObject.transform.localRotation = Quaternion.AngleAxis(-57.29578f*Mathf.Acos(currentWeapon.getSpread()),Vector3.up);
+			gameObject.transform.localRotation = Quaternion.AngleAxis(-Mathf.Rad2Deg*Mathf.Acos(currentWeapon.getSpread()),Vector3.up);
 		}
 	}
 }

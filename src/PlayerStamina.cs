@@ -244,13 +244,12 @@ public class PlayerStamina : MonoBehaviour {
 		//background image
 		GUI.DrawTexture(new Rect(0,22,200,22),bgImage);
 		//resize the current energy so it can show in the fgimage representation
-		float energyWidth = (((float)currentEnergy) / ((float)maxStam)) * 200.0f;
+		float energyWidth = (currentEnergy / maxStam) * 200.0f;
 
 		GUIStyle barStyle = new GUIStyle();
 		barStyle.alignment = TextAnchor.MiddleRight;
-		int legit = (int)energyWidth;
 		//foreground image, has the red bleed out or less resource, always red (though I know that makes it confusing, just so looks nice).
-		GUI.BeginGroup(new Rect(0,0,legit,60),barStyle);
+		GUI.BeginGroup(new Rect(0,0,(int)energyWidth,60),barStyle);
 		GUI.DrawTexture(new Rect(0,22,energyBarLength,22),fgImage);
 		GUI.EndGroup();
 		//line that goes next to the bar to show the overall stamina

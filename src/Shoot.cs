@@ -50,7 +50,7 @@ public class Shoot : Attack {
 		noiseMaker.Noise(gunEnd.transform, currentWeapon.getSourceNoise());
 		
 		//here we find our directional spread and cast our rays!
-		float currentSpread = (57.29578f*Mathf.Acos(currentWeapon.getSpread())); //inverse cosine in degrees to determine spread angle
+		float currentSpread = (Mathf.Rad2Deg*Mathf.Acos(currentWeapon.getSpread())); //inverse cosine in degrees to determine spread angle
 		float angle = Random.Range (0, currentSpread); //random floating point up to our spread angle
 		// Random.Range with int arguments excludes the upper bound, so this yields 0 or 1 and maps
 		// to +1 or -1.

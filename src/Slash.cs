@@ -55,7 +55,6 @@ public class Slash : Attack {
 					if (hitInfo.transform == door.transform) { 
 						Vector3 direction2 = door.transform.position - transform.position;
 						direction2.y = 0;
-						Vector3 shotVector = (direction2);
 						Vector3 heading = this.transform.forward;
 						direction2.Normalize();
 						heading.Normalize();
@@ -80,8 +79,7 @@ public class Slash : Attack {
 				if (Physics.Raycast (transform.position, direction, out hitInfo)) {
 					if (hitInfo.transform == target.transform) { 
 						Vector3 direction2 = target.transform.position - transform.position;
-						direction2.y = 0;//no vertical component to shotVector
-						Vector3 shotVector = (direction2);
+						direction2.y = 0;//no vertical component
 						Vector3 heading = this.transform.forward;
 						direction2.Normalize();
 						heading.Normalize();

@@ -42,7 +42,7 @@ public class SpreadIndicator : MonoBehaviour {
 		{
 			// Acos of the spread, converted to degrees: a spread of 0.9848 gives about +10 degrees
 			// about the parent's up axis.
-			gameObject.transform.localRotation = Quaternion.AngleAxis(57.29578f*Mathf.Acos(currentWeapon.getSpread()),Vector3.up);
+			gameObject.transform.localRotation = Quaternion.AngleAxis(Mathf.Rad2Deg*Mathf.Acos(currentWeapon.getSpread()),Vector3.up);
 		}
 	}
 }

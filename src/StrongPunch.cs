@@ -23,16 +23,16 @@ public class StrongPunch : Attack {
 		if (energy.UseEnergy(decAmount)) {
 			base.AttackBegin();
 			swing.Play("StrongPunch");
-			loTimer = (float)0.575f; //lockOut time to show animation
-			cdTimer = (float)1.100f; //cool down time to consider next attack
+			loTimer = 0.575f; //lockOut time to show animation
+			cdTimer = 1.100f; //cool down time to consider next attack
 		} else {
 			decAmount = energy.GetCurrentStam();
 			energy.UseEnergy(decAmount);
 			strain.Play();
 			base.AttackBegin();
 			swing.Play("StrongPunch");
-			loTimer = (float)0.575f; //lockOut time to show animation
-			cdTimer = (float)1.100f; //cool down time to consider next attack
+			loTimer = 0.575f; //lockOut time to show animation
+			cdTimer = 1.100f; //cool down time to consider next attack
 		}
 	}
 	
@@ -48,7 +48,6 @@ public class StrongPunch : Attack {
 					if (hitInfo.transform == door.transform) { 
 						Vector3 direction2 = door.transform.position - transform.position;
 						direction2.y = 0;
-						Vector3 shotVector = (direction2);
 						Vector3 heading = this.transform.forward;
 						direction2.Normalize();
 						heading.Normalize();
@@ -73,8 +72,7 @@ public class StrongPunch : Attack {
 					Debug.Log(hitInfo.transform);
 					if (hitInfo.transform == target.transform) { 
 						Vector3 direction2 = target.transform.position - transform.position;
-						direction2.y = 0;//no vertical component to shotVector
-						Vector3 shotVector = (direction2);
+						direction2.y = 0;//no vertical component
 						Vector3 heading = this.transform.forward;
 						direction2.Normalize();
 						heading.Normalize();

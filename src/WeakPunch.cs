@@ -24,16 +24,16 @@ public class WeakPunch : Attack {
 		if (energy.UseEnergy(decAmount)) {
 			base.AttackBegin();
 			swing.Play("WeakPunch");
-			loTimer = (float)0.125f; //lockOut time to show animation
-			cdTimer = (float)0.39f; //cool down time to consider next attack
+			loTimer = 0.125f; //lockOut time to show animation
+			cdTimer = 0.39f; //cool down time to consider next attack
 		} else {
 			decAmount = energy.GetCurrentStam();
 			energy.UseEnergy(decAmount);
 			strain.Play();
 			base.AttackBegin();
 			swing.Play("WeakPunch");
-			loTimer = (float)0.125f; //lockOut time to show animation
-			cdTimer = (float)0.39f; //cool down time to consider next attack
+			loTimer = 0.125f; //lockOut time to show animation
+			cdTimer = 0.39f; //cool down time to consider next attack
 		}
 	}
 	
@@ -50,7 +50,6 @@ public class WeakPunch : Attack {
 					if (hitInfo.transform == door.transform) { 
 						Vector3 direction2 = door.transform.position - transform.position;
 						direction2.y = 0;
-						Vector3 shotVector = (direction2);
 						Vector3 heading = this.transform.forward;
 						direction2.Normalize();
 						heading.Normalize();
@@ -74,7 +73,7 @@ public class WeakPunch : Attack {
 					if (hitInfo.transform == target.transform) { 
 						Vector3 direction2 = target.transform.position - transform.position;
 						direction2.y = 0;
-						Vector3 shotVector = (direction2);
+						Vector3 shotVector = direction2;
 						Vector3 heading = this.transform.forward;
 						direction2.Normalize();
 						heading.Normalize();
