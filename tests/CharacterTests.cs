@@ -3,7 +3,7 @@ using Xunit;
 
 public class CharacterTests
 {
-	// Job 9: a dazed, bleeding player sheds blood, and the Condition HUD lists both, in yellow.
+	// A dazed, bleeding player sheds blood, and the Condition HUD lists both, in yellow.
 	[Fact]
 	public void InjuriesShowOnTheConditionHud()
 	{
@@ -21,7 +21,7 @@ public class CharacterTests
 		Assert.Equal(Color.yellow, Game.TextColour("Condition"));
 	}
 
-	// Job 10: a zombie that sees the player screams, closes in and attacks; killed, it sinks and
+	// A zombie that sees the player screams, closes in and attacks; killed, it sinks and
 	// stops blocking.
 	[Fact]
 	public void ZombieSeesChasesAttacksDiesAndSinks()
@@ -47,7 +47,7 @@ public class CharacterTests
 		Assert.False(zombie.GetComponent<Zombie>().enabled);
 	}
 
-	// Job 10: a zombie that roams moves and moans now and then.
+	// A zombie that roams moves and moans now and then.
 	[Fact]
 	public void ZombieRoamsAndMoans()
 	{
@@ -61,7 +61,7 @@ public class CharacterTests
 		Assert.NotEqual(new Vector3(40, 0, 0), roamer.transform.position);
 	}
 
-	// Job 10: a zombie that meets a door on its way to the player breaks it down.
+	// A zombie that meets a door on its way to the player breaks it down.
 	[Fact]
 	public void ZombieBreaksDoor()
 	{
@@ -78,7 +78,7 @@ public class CharacterTests
 		Assert.Contains("audio: Door", printed);
 	}
 
-	// Job 11: a human that sees the player flees, and a zombie that grabs a crippled human kills it
+	// A human that sees the player flees, and a zombie that grabs a crippled human kills it
 	// and makes it one of its own.
 	[Fact]
 	public void HumanFleesAndIsZombified()

@@ -4,7 +4,7 @@ using Xunit;
 
 public class InventoryTests
 {
-	// Job 8: walking over ammo and a medpack fills the bag, G spends a medpack to heal, Q takes a
+	// Walking over ammo and a medpack fills the bag, G spends a medpack to heal, Q takes a
 	// weapon and drops it, and the scroll wheel swaps to the backup weapon.
 	[Fact]
 	public void PickUpHealSwapAndDrop()

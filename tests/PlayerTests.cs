@@ -3,7 +3,7 @@ using Xunit;
 
 public class PlayerTests
 {
-	// Job 2: WASD walks toward the pointer's side, the player faces the pointer, the camera follows,
+	// WASD walks toward the pointer's side, the player faces the pointer, the camera follows,
 	// sprinting costs energy, sneaking is slow, and footsteps reach a zombie.
 	[Fact]
 	public void WalkFaceSprintSneakAndBeHeard()
@@ -41,7 +41,7 @@ public class PlayerTests
 		Assert.InRange(player.transform.position.z - z, 0.5f, 1.6f);
 	}
 
-	// Job 3: energy goes on a punch and comes back, stamina drains faster when hurt, the HUD bar
+	// Energy goes on a punch and comes back, stamina drains faster when hurt, the HUD bar
 	// shows it, and exhaustion counts down to death.
 	[Fact]
 	public void EnergyStaminaAndExhaustion()
@@ -83,7 +83,7 @@ public class PlayerTests
 		Assert.False(player.GetComponent<Injuries>().DeadStatus());
 	}
 
-	// Job 4: the weak punch staggers and pushes; a strong punch on a staggered zombie dazes it, then
+	// The weak punch staggers and pushes; a strong punch on a staggered zombie dazes it, then
 	// cripples it, then kills it.
 	[Fact]
 	public void WeakPunchStaggersStrongPunchEscalates()

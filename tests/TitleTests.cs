@@ -3,7 +3,7 @@ using Xunit;
 
 public class TitleTests
 {
-	// Job 1: pointing at a label hovers it; a click on Start loads the level, one on Quit quits.
+	// Pointing at a label hovers it; a click on Start loads the level, one on Quit quits.
 	[Fact]
 	public void HoverHighlightsAndClicksLoadOrQuit()
 	{

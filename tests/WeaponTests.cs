@@ -20,7 +20,7 @@ public class WeaponTests
 		target.rigidbody.velocity = Vector3.zero;
 	}
 
-	// Job 5: the bat's radial swing dazes, the sledgehammer's overhead swing kills, and swings break
+	// The bat's radial swing dazes, the sledgehammer's overhead swing kills, and swings break
 	// a window.
 	[Fact]
 	public void BatAndSledgehammerSwings()
@@ -51,7 +51,7 @@ public class WeaponTests
 		Assert.False(window.renderer.enabled);
 	}
 
-	// Job 6: the machete's impale kills dead ahead and cripples twice a little off centre; the slash
+	// The machete's impale kills dead ahead and cripples twice a little off centre; the slash
 	// cripples near the middle and dazes at the side.
 	[Fact]
 	public void MacheteImpaleAndSlash()
@@ -98,7 +98,7 @@ public class WeaponTests
 		Assert.Equal(Color.yellow, Game.Root(second));
 	}
 
-	// Job 7: the pistol's HUD and spread lines show, R reloads from the bag, aiming narrows the
+	// The pistol's HUD and spread lines show, R reloads from the bag, aiming narrows the
 	// spread, and a shot sounds, kills, leaves a tracer to the hit and spends a round.
 	[Fact]
 	public void AimShootAndReload()

@@ -4,7 +4,7 @@ using Xunit;
 
 public class WorldTests
 {
-	// Job 12: E opens a door for five seconds; the locked door opens once its guard dies; the
+	// E opens a door for five seconds; the locked door opens once its guard dies; the
 	// tutorial door from tutorial stage 3.
 	[Fact]
 	public void DoorsOpenCloseAndUnlock()
@@ -50,7 +50,7 @@ public class WorldTests
 		Assert.False(gate.renderer.enabled);
 	}
 
-	// Job 13: the hint zones play their rounds and advance the stages, which spawn a medpack, a bat
+	// The hint zones play their rounds and advance the stages, which spawn a medpack, a bat
 	// and the door zones; the tutorial zombie asks for a power attack when it is nearly dazed.
 	[Fact]
 	public void TutorialStagesSpawnTheirParts()
@@ -107,7 +107,7 @@ public class WorldTests
 		Assert.Contains("Right click to power attack", Game.Texts());
 	}
 
-	// Job 14: a dead player is stopped, told so, and after three seconds stands at the last
+	// A dead player is stopped, told so, and after three seconds stands at the last
 	// checkpoint, healed and rested.
 	[Fact]
 	public void DeathAndRespawn()
@@ -132,7 +132,7 @@ public class WorldTests
 		Assert.Equal(6000f, player.GetComponent<PlayerStamina>().GetCurrentStam());
 	}
 
-	// Job 15: the alert flashes red and white, event and inventory texts go after their time, and
+	// The alert flashes red and white, event and inventory texts go after their time, and
 	// the drawn cursor follows the pointer in place of the system's.
 	[Fact]
 	public void MessagesAndCursor()
@@ -165,7 +165,7 @@ public class WorldTests
 		Assert.Contains(Engine.drawn, d => d.texture != null && d.rect.x == 84 && d.rect.y == 52);
 	}
 
-	// Job 16: the music zone starts the camera's ambient sound and music once; E turns the radio off
+	// The music zone starts the camera's ambient sound and music once; E turns the radio off
 	// and on again.
 	[Fact]
 	public void MusicZoneAndRadio()
@@ -196,7 +196,7 @@ public class WorldTests
 		Assert.DoesNotContain("audio: Music", Game.Frames(1));
 	}
 
-	// Job 17: the roof fades out while the player stands under it and back when it leaves.
+	// The roof fades out while the player stands under it and back when it leaves.
 	[Fact]
 	public void RoofFades()
 	{
@@ -218,7 +218,7 @@ public class WorldTests
 		Assert.Equal(1f, roof.renderer.material.color.a);
 	}
 
-	// Job 18: a zone spawns once, a death spawns its reward, effects destroy themselves, the tracer
+	// A zone spawns once, a death spawns its reward, effects destroy themselves, the tracer
 	// fades out, and a pickup spins.
 	[Fact]
 	public void SpawningAndEffects()
@@ -259,7 +259,7 @@ public class WorldTests
 		Assert.NotEqual(before.eulerAngles, spinner.transform.rotation.eulerAngles);
 	}
 
-	// Job 19: the win sound plays once, on the thirteenth collection.
+	// The win sound plays once, on the thirteenth collection.
 	[Fact]
 	public void WinEventAfterThirteen()
 	{
