@@ -130,7 +130,7 @@ public class PlayerStamina : MonoBehaviour {
 			AdjustCurrentHealth(Time.deltaTime*600);
 		}
 		else AdjustCurrentHealth(Time.deltaTime*800);
-		stamBarLength = 200.0f*(currentStam/maxStam);
+		stamBarLength = maxStamBarLength*(currentStam/maxStam);
 
 		if(currentStam < 10 && !starving)
 		{
@@ -244,7 +244,7 @@ public class PlayerStamina : MonoBehaviour {
 		//background image
 		GUI.DrawTexture(new Rect(0,22,200,22),bgImage);
 		//resize the current energy so it can show in the fgimage representation
-		float energyWidth = (currentEnergy / maxStam) * 200.0f;
+		float energyWidth = (currentEnergy / maxStam) * maxStamBarLength;
 
 		GUIStyle barStyle = new GUIStyle();
 		barStyle.alignment = TextAnchor.MiddleRight;
@@ -322,7 +322,7 @@ public class PlayerStamina : MonoBehaviour {
 		}
 
 
-		energyBarLength = 200 * (currentEnergy / maxStam);
+		energyBarLength = maxStamBarLength * (currentEnergy / maxStam);
 	}
 
 	//obvious, but used to get the energy points for various nefarious stuf
