@@ -115,9 +115,9 @@ public class Impale : Attack
                     if (Vector3.Dot(flatDirection, fwdFacing) > currentWeapon.getAimSpread())
                     {
                         //spawn decal
-                        GameObject splat = (GameObject)Instantiate(spatterPrefab);
-                        splat.transform.position = target.transform.position;
-                        splat.transform.forward = flatOffset;
+                        GameObject spatter = (GameObject)Instantiate(spatterPrefab);
+                        spatter.transform.position = target.transform.position;
+                        spatter.transform.forward = flatOffset;
                         
                         // Halfway between the aim spread and 1: a nearly dead-centre thrust kills,
                         // the rest of the aim cone cripples twice.
